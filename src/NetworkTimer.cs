@@ -10,7 +10,7 @@ namespace SydaTia.Game
     /// </summary>
     public class NetworkTimer:TMonoSingleton<NetworkTimer>
     {
-        private string m_ReqUrl=@"http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1";
+        private string m_ReqUrl=Environment.GetEnvironmentVariable("NETWORK_TIME_URL") ?? @"http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1";
         public void GetNetTime(Action<string> callback){
             StartCoroutine(RequestTime(callback));
         }

@@ -1358,4 +1358,30 @@ namespace SydaTia.Game
         }
     }
     #endregion
+
+    /// <summary>
+    /// Holds the player's save, GameData, in the file "PlayerInfo", saved soon after a change.
+    /// </summary>
+    public class PlayerInfoMgr : DataClassHandler<GameData>
+    {
+        public static DataDirtyRecorder dataDirtyRecorder = new DataDirtyRecorder();
+
+        public static BigInteger playerCoins
+        {
+            get { return data.GetCoins(); }
+        }
+
+        public PlayerInfoMgr()
+        {
+            SetFileNameKey("PlayerInfo");
+            Load();
+            EnableAutoSave(dataDirtyRecorder);
+        }
+
+        public static void AddCoins(BigInteger count)
+        {
+            data.AddGoldCount(count);
+            TSingleton<EventSystem>.S.Send(EventID.OnCoinsAdd);
+        }
+    }
 }

@@ -194,6 +194,7 @@ namespace SydaTia.Game
 
         private void ShowStarPanel(int h)
         {
+            TMonoSingleton<UIMgr>.S.OpenTopPanel(UIID.StarGradePanel);
         }
 
         private void UpdateItemUI(bool adbtn = false, bool black = false, bool cd = false, bool unlock = false)

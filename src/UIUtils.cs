@@ -16,6 +16,10 @@ namespace SydaTia.Game
 
         public static void ShowPopMsg(string content, Vector3 startPos)
         {
+            UIMgr.S.OpenPanel(Qarth.EngineUI.FloatMessagePanel);
+
+            var panel = UIMgr.S.FindPanel(Qarth.EngineUI.FloatMessagePanel) as FloatMessagePanel;
+            panel.PlayFloatMessage(content, startPos, startPos);
         }
     }
 }

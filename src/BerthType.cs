@@ -1,0 +1,9 @@
+namespace SydaTia.Game
+{
+    public enum BerthType
+    {
+        Center,
+        Top,
+        Bottom,
+    }
+}

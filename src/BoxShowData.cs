@@ -1,0 +1,12 @@
+using Qarth;
+
+namespace SydaTia.Game
+{
+    public class BoxShowData : DataDirtyHandler
+    {
+        public void InitBoxData()
+        {
+            SetDataDirty();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Qarth;
+
+namespace SydaTia.Game
+{
+    public class FireAutomaticData : DataDirtyHandler
+    {
+        public bool IsUnlock;
+    }
+}

@@ -1,0 +1,9 @@
+using Qarth;
+
+namespace SydaTia.Game
+{
+    public class GameplayMgr : TMonoSingleton<GameplayMgr>
+    {
+        public ResLoader MainLoader = ResLoader.Allocate("GameplayMgr");
+    }
+}
