@@ -30,7 +30,15 @@ public static class Program
                     continue;
                 }
                 Console.WriteLine("> " + line.Trim());
-                Run(words);
+                try
+                {
+                    Run(words);
+                }
+                catch (Exception e)
+                {
+                    // As the Unity player does, a script's exception is logged and the game goes on.
+                    Debug.LogError(e);
+                }
             }
             PlayerInfoMgr.Save();
         }

@@ -20,6 +20,10 @@ namespace SydaTia.Game
         protected override void OnPanelOpen(params object[] args)
         {
             base.OnPanelOpen(args);
+            if (args == null || args.Length <= 0)
+            {
+                return;
+            }
             int id = (int)args[0];
             m_NameText.text = TDLanguageTable.Get(TDMyAchievementTable.GetData(id).cellName);
         }

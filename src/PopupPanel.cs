@@ -26,7 +26,8 @@ namespace SydaTia.Game
         protected override void OnPanelOpen(params object[] args)
         {
             base.OnPanelOpen(args);
-            m_MessageCell = args[0] as MessageCell;
+            // Opened without a MessageCell, it shows an empty one.
+            m_MessageCell = (args.Length > 0 ? args[0] as MessageCell : null) ?? MessageCell.Builder("");
             m_LableText.text = m_MessageCell.lable;
 
             bool isShowImg = m_MessageCell.isForceShowImg || !string.IsNullOrEmpty(m_MessageCell.imgName);

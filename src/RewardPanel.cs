@@ -26,8 +26,8 @@ namespace SydaTia.Game
         protected override void OnUIInit()
         {
             base.OnUIInit();
-            // Starts at 1 and is never reset on reopen, so every third plain claim across openings
-            // shows an interstitial.
+            // A closed panel is destroyed, so this starts at 1 on every opening; every third claim
+            // tap within one opening shows an interstitial.
             m_InterShowCount = 1;
             m_BtnClose.onClick.AddListener(OnClickClaim);
             m_BtnClaim.onClick.AddListener(OnClickClaim);
@@ -53,8 +53,8 @@ namespace SydaTia.Game
             // (4002).
             m_RewardRate = m_RewardNum <= 2000 ? 3 : 2;
             m_TxtDouble.text = string.Format("Claim x {0}", m_RewardRate);
-            // The button is only hidden here, never shown again, so it stays hidden on later
-            // openings of this instance.
+            // The button is only hidden here; each opening builds a new panel, so it starts shown
+            // again.
             if (!TSingleton<AdsMgr>.S.GetAdInterface("Reward0").isAdReady)
             {
                 m_BtnDouble.gameObject.SetActive(false);

@@ -56,8 +56,8 @@ namespace SydaTia.Game
 
             for (int i = 0; i < BoxCountList.Count; i++)
             {
-                // The total is only ever added to and is not reset in OnOpen, so a second opening
-                // adds the boxes again.
+                // The total is only added to here; a closed panel is destroyed, so each opening
+                // starts again from zero in OnUIInit.
                 count = count + new BigInteger(BoxCountList[i]);
             }
 

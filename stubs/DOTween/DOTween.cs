@@ -179,8 +179,7 @@ namespace DG.Tweening
         public static Tween DOScale(this Transform target, Vector3 endValue, float duration)
         {
             Vector3 start = target.localScale;
-            Tween tween = null;
-            tween = new Tween(target, duration, t => target.localScale = start + (endValue - start) * t);
+            Tween tween = new Tween(target, duration, t => target.localScale = start + (endValue - start) * t);
             tween.m_Reverse = () =>
             {
                 Vector3 from = endValue;

@@ -1,7 +1,5 @@
 // Stand-in replacement for the Qarth framework's TDLanguageTable, written from the game's calls.
-using System;
 using System.Collections.Generic;
-using System.IO;
 
 namespace Qarth
 {
@@ -15,7 +13,8 @@ namespace Qarth
         {
             if (m_Texts == null)
             {
-                m_Texts = Load();
+                m_Texts = new Dictionary<string, string>();
+                new TDTableMetaData(Parse, "Language").Load();
             }
             string text;
             if (key != null && m_Texts.TryGetValue(key, out text))
@@ -25,16 +24,9 @@ namespace Qarth
             return key;
         }
 
-        private static Dictionary<string, string> Load()
+        private static void Parse(byte[] fileData)
         {
-            Dictionary<string, string> texts = new Dictionary<string, string>();
-            string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "Language.txt");
-            if (!File.Exists(path))
-            {
-                Log.w("Language table not found: " + path);
-                return texts;
-            }
-            DataStreamReader reader = new DataStreamReader(File.ReadAllBytes(path));
+            DataStreamReader reader = new DataStreamReader(fileData);
             int[] fieldIndex = reader.GetFieldIndex(new Dictionary<string, int> { { "Id", 0 }, { "Text", 1 } });
             for (int i = 0; i < reader.GetRowCount(); i++)
             {
@@ -52,12 +44,11 @@ namespace Qarth
                         text = reader.ReadString();
                     }
                 }
-                if (!string.IsNullOrEmpty(id) && !texts.ContainsKey(id))
+                if (!string.IsNullOrEmpty(id) && !m_Texts.ContainsKey(id))
                 {
-                    texts.Add(id, text ?? "");
+                    m_Texts.Add(id, text ?? "");
                 }
             }
-            return texts;
         }
     }
 }

@@ -150,7 +150,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in s_Objects.ToArray())
             {
-                go.m_Destroyed = true;
+                go.MarkDestroyed();
             }
             s_Objects.Clear();
             s_Behaviours.Clear();
