@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using Qarth;
+using Xunit;
+
+namespace SydaTia.Game.Tests
+{
+    public class RatingTests : GameTest
+    {
+        static string Logged(Action a)
+        {
+            var old = Console.Out;
+            var w = new StringWriter();
+            Console.SetOut(w);
+            try { a(); } finally { Console.SetOut(old); }
+            return w.ToString();
+        }
+
+        [Fact]
+        public void AnyStarClosesAndOnlyTheFifthOpensTheRatePage()
+        {
+            StartGame();
+            UIMgr.S.OpenTopPanel(UIID.StarGradePanel);
+            Assert.Equal("Enjoying the game?", TextAt("StarGradePanel/m_EnjoyText"));
+
+            string log = Logged(() => Tap("StarGradePanel/m_StarToggles[4]"));
+            Assert.Contains("RateStar 4", log);
+            Assert.Contains("Open market rate page", log);
+            Assert.False(IsOpen(UIID.StarGradePanel));
+
+            for (int i = 0; i < 4; i++)
+            {
+                UIMgr.S.OpenTopPanel(UIID.StarGradePanel);
+                log = Logged(() => Tap("StarGradePanel/m_StarToggles[" + i + "]"));
+                Assert.Contains("RateStar " + i, log);
+                Assert.DoesNotContain("rate page", log);
+                Assert.False(IsOpen(UIID.StarGradePanel));
+            }
+
+            UIMgr.S.OpenTopPanel(UIID.StarGradePanel);
+            Assert.DoesNotContain("RateStar", Logged(() => Tap("StarGradePanel/m_CloseBtn")));
+            Assert.False(IsOpen(UIID.StarGradePanel));
+        }
+    }
+}
