@@ -81,19 +81,7 @@ namespace DG.Tweening
 
         public void Kill(bool complete = false)
         {
-            if (m_Killed)
-            {
-                return;
-            }
             m_Killed = true;
-            if (complete)
-            {
-                m_Apply(1);
-                if (m_OnComplete != null)
-                {
-                    m_OnComplete();
-                }
-            }
         }
 
         internal void Step(float deltaTime)

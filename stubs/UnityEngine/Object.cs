@@ -177,32 +177,6 @@ namespace UnityEngine
             }
             return c;
         }
-
-        /// <summary>Finds a live object by name or by a path from a root object.</summary>
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in Host.s_Objects.ToArray())
-            {
-                if (go.transform.parent != null)
-                {
-                    continue;
-                }
-                string[] parts = name.Split(new[] { '/' }, 2);
-                if (go.name == parts[0])
-                {
-                    if (parts.Length == 1)
-                    {
-                        return go;
-                    }
-                    Transform t = go.transform.Find(parts[1]);
-                    if (t != null)
-                    {
-                        return t.gameObject;
-                    }
-                }
-            }
-            return null;
-        }
     }
 
     public class Component : Object

@@ -83,10 +83,6 @@ namespace UnityEngine
             return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
-        }
     }
 
     public struct Color
@@ -119,10 +115,6 @@ namespace UnityEngine
             get { return new Color(0.5f, 0.5f, 0.5f, 1); }
         }
 
-        public override string ToString()
-        {
-            return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-        }
     }
 
     public enum KeyCode
@@ -211,15 +203,11 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>There is no renderer, so nothing plays.</summary>
     public class Animator : Behaviour
     {
-        public string playing;
-        public float normalizedTime;
-
         public void Play(string stateName, int layer, float normalizedTime)
         {
-            playing = stateName;
-            this.normalizedTime = normalizedTime;
         }
     }
 }

@@ -23,11 +23,6 @@ namespace UnityEngine.Events
             m_Calls.Remove(call);
         }
 
-        public void RemoveAllListeners()
-        {
-            m_Calls.Clear();
-        }
-
         public void Invoke()
         {
             foreach (UnityAction call in m_Calls.ToArray())
@@ -44,11 +39,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             m_Calls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            m_Calls.Remove(call);
         }
 
         public void Invoke(T0 arg0)
