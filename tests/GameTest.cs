@@ -24,7 +24,6 @@ namespace SydaTia.Game.Tests
             Host.Clear();
             Environment.SetEnvironmentVariable("NETWORK_TIME_URL", s_TimeServer.url);
             Application.persistentDataPath = SaveDir;
-            AdsMgr.S.adReady = true;
         }
 
         public void Dispose()

@@ -91,16 +91,14 @@ namespace UnityEngine
 
         private static Type FindType(string name)
         {
-            foreach (Assembly assembly in new[] { typeof(PrefabLoader).Assembly })
+            Type[] types = typeof(PrefabLoader).Assembly.GetTypes();
+            Type found = types.FirstOrDefault(t => t.FullName == name) ??
+                         types.FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
+            if (found == null)
             {
-                Type found = assembly.GetTypes().FirstOrDefault(t => t.FullName == name) ??
-                             assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
-                if (found != null)
-                {
-                    return found;
-                }
+                throw new ArgumentException("Unknown prefab type " + name);
             }
-            throw new ArgumentException("Unknown prefab type " + name);
+            return found;
         }
 
         /// <summary>Fills the serialized fields of one of the game's components with new children.</summary>
