@@ -81,6 +81,10 @@ namespace SydaTia.Game
             if (panel != null)
             {
                 panel.SetAddGold(TDGroundTable.GetData(lv).dsc);
+                if (lv == 2)
+                {
+                    panel.OpenWeelPanel();
+                }
             }
         }
 

@@ -15,6 +15,8 @@ namespace SydaTia.Game.Tests
         public void MowerIsBoughtWithDiamondsAndUsed()
         {
             StartGame();
+            Assert.True(IsShown(Row + "4/m_LockedImg"));
+            Assert.False(IsShown(Row + "5/m_LockedImg"));
             Tap(Row + "5/m_BuyBtn");
             AssertShortDiamonds();
             Assert.True(IsShown(Row + "5/m_BuyBtn"));
@@ -32,6 +34,9 @@ namespace SydaTia.Game.Tests
             Assert.True(IsShown(Row + "4/m_UseBtn"));
             Assert.False(IsShown(Row + "4/m_UsingBtn"));
             Assert.Equal("Mower1", GameCtrl.S.CarTexId);
+            Restart();
+            Assert.False(IsShown(Row + "5/m_LockedImg"));
+            Assert.False(IsShown(Row + "4/m_LockedImg"));
         }
 
         [Fact]
