@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Qarth;
 using Xunit;
 
@@ -7,15 +5,6 @@ namespace SydaTia.Game.Tests
 {
     public class BoxTests : GameTest
     {
-        static string Logged(Action a)
-        {
-            var old = Console.Out;
-            var w = new StringWriter();
-            Console.SetOut(w);
-            try { a(); } finally { Console.SetOut(old); }
-            return w.ToString();
-        }
-
         static void Open(params string[] boxes)
         {
             foreach (string b in boxes)

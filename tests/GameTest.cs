@@ -40,6 +40,16 @@ namespace SydaTia.Game.Tests
             get { return DataClassHandler<GameData>.data; }
         }
 
+        /// <summary>What the action writes to the console.</summary>
+        protected static string Logged(Action action)
+        {
+            TextWriter old = Console.Out;
+            var log = new StringWriter();
+            Console.SetOut(log);
+            try { action(); } finally { Console.SetOut(old); }
+            return log.ToString();
+        }
+
         /// <summary>Starts the game as the example does and runs a second of frames.</summary>
         protected static void StartGame()
         {

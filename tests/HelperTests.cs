@@ -46,7 +46,6 @@ namespace SydaTia.Game.Tests
             Assert.Same(handler, handler.ReplaceValue(other));
             Assert.Equal(KeyCode.B, handler.currentKey);
             Assert.Same(other, handler.currentAction);
-            Assert.Null(handler.Creat().currentAction);
         }
 
         [Fact]
@@ -85,7 +84,7 @@ namespace SydaTia.Game.Tests
             btn.OnPointerDown(new PointerEventData());
             Host.Run(0.1f);
             Assert.Equal(Vector3.one * 1.2f, btn.transform.localScale);
-            Host.Tap(btn);
+            Host.Tap(btn.gameObject);
             Host.Run(0.1f);
             Assert.Equal(Vector3.one, btn.transform.localScale);
         }

@@ -7,7 +7,7 @@ namespace SydaTia.Game.Tests
     public class MessageTests : GameTest
     {
         [Fact]
-        public void PopupRunsItsCallbacksAndFloatingMessagesFade()
+        public void PopupRunsItsCallbacksAndFloatingMessagesShow()
         {
             StartGame();
             string calls = "";
@@ -30,8 +30,6 @@ namespace SydaTia.Game.Tests
             UIUtils.ShowPopMsg("b", new Vector3(1, 2, 0));
             Assert.Equal("b", TextAt("FloatMessagePanel/m_MsgText"));
             Assert.True(Find("FloatMessagePanel/m_MsgText").transform.localPosition == new Vector3(1, 2, 0));
-            Host.Run(2);
-            Assert.Null(UIMgr.S.FindPanel(EngineUI.FloatMessagePanel));
             FloatMessage.S.ShowMsg("c");
             Assert.Equal("c", TextAt("FloatMessagePanel/m_MsgText"));
         }

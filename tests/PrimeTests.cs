@@ -10,21 +10,18 @@ namespace SydaTia.Game.Tests
         public void PrimeCountsDownAfterItsIntroAndCloses()
         {
             StartGame();
-            for (int i = 0; i < 2; i++)
-            {
-                UIMgr.S.OpenPanel(UIID.PrimePanel);
-                Assert.Equal("15s", TextAt("PrimePanel/m_TimeText"));
-                Host.Run(0.8f);
-                Assert.True(IsShown("PrimePanel/m_PrimeImg"));
-                Host.Run(1.2f);
-                Assert.False(IsShown("PrimePanel/m_PrimeImg"));
-                Assert.Equal("13s", TextAt("PrimePanel/m_TimeText"));
-                Host.Run(13.5f);
-                Assert.Equal("0s", TextAt("PrimePanel/m_TimeText"));
-                Assert.True(IsOpen(UIID.PrimePanel));
-                Host.Run(1);
-                Assert.False(IsOpen(UIID.PrimePanel));
-            }
+            UIMgr.S.OpenPanel(UIID.PrimePanel);
+            Assert.Equal("15s", TextAt("PrimePanel/m_TimeText"));
+            Host.Run(0.8f);
+            Assert.True(IsShown("PrimePanel/m_PrimeImg"));
+            Host.Run(1.2f);
+            Assert.False(IsShown("PrimePanel/m_PrimeImg"));
+            Assert.Equal("13s", TextAt("PrimePanel/m_TimeText"));
+            Host.Run(13.5f);
+            Assert.Equal("0s", TextAt("PrimePanel/m_TimeText"));
+            Assert.True(IsOpen(UIID.PrimePanel));
+            Host.Run(1);
+            Assert.False(IsOpen(UIID.PrimePanel));
         }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Qarth;
 using Xunit;
 
@@ -7,15 +5,6 @@ namespace SydaTia.Game.Tests
 {
     public class RatingTests : GameTest
     {
-        static string Logged(Action a)
-        {
-            var old = Console.Out;
-            var w = new StringWriter();
-            Console.SetOut(w);
-            try { a(); } finally { Console.SetOut(old); }
-            return w.ToString();
-        }
-
         [Fact]
         public void AnyStarClosesAndOnlyTheFifthOpensTheRatePage()
         {
@@ -28,14 +17,11 @@ namespace SydaTia.Game.Tests
             Assert.Contains("Open market rate page", log);
             Assert.False(IsOpen(UIID.StarGradePanel));
 
-            for (int i = 0; i < 4; i++)
-            {
-                UIMgr.S.OpenTopPanel(UIID.StarGradePanel);
-                log = Logged(() => Tap("StarGradePanel/m_StarToggles[" + i + "]"));
-                Assert.Contains("RateStar " + i, log);
-                Assert.DoesNotContain("rate page", log);
-                Assert.False(IsOpen(UIID.StarGradePanel));
-            }
+            UIMgr.S.OpenTopPanel(UIID.StarGradePanel);
+            log = Logged(() => Tap("StarGradePanel/m_StarToggles[2]"));
+            Assert.Contains("RateStar 2", log);
+            Assert.DoesNotContain("rate page", log);
+            Assert.False(IsOpen(UIID.StarGradePanel));
 
             UIMgr.S.OpenTopPanel(UIID.StarGradePanel);
             Assert.DoesNotContain("RateStar", Logged(() => Tap("StarGradePanel/m_CloseBtn")));

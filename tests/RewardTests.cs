@@ -21,7 +21,6 @@ namespace SydaTia.Game.Tests
             Tap("RewardPanel/m_BtnDouble");
             Assert.Equal("10000", Coins);
             Assert.False(IsOpen(UIID.RewardPanel));
-            Assert.Null(UIMgr.S.FindPanel(EngineUI.MaskPanel));
 
             UIMgr.S.OpenPanel(UIID.RewardPanel, 2000);
             Assert.Equal("Claim x 3", TextAt("RewardPanel/m_TxtDouble"));

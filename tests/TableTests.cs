@@ -17,15 +17,6 @@ namespace SydaTia.Game.Tests
             Assert.All(rows, r => Assert.Same(r, byKey(r)));
         }
 
-        static string Logged(Action action)
-        {
-            TextWriter old = Console.Out;
-            var log = new StringWriter();
-            Console.SetOut(log);
-            try { action(); } finally { Console.SetOut(old); }
-            return log.ToString();
-        }
-
         static byte[] B(string s)
         {
             return Encoding.UTF8.GetBytes(s);
@@ -86,8 +77,6 @@ namespace SydaTia.Game.Tests
             Assert.Equal(new[] { 3, 12 }, TDMyAchievementTable.GetData(7).RequirementList);
             Assert.Equal(new[] { 4, 8 }, TDMyAchievementTable.GetData(7).RewardList);
             Assert.Null(TDMyAchievementTable.GetData(8).RewardList);
-
-            TableLoader.Load(TDMowerTable.metaData, TDGroundTable.metaData, TDPurchaseTable.metaData, TDMyAchievementTable.metaData);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in replacement for the Qarth framework's DataStreamReader, written from the game's calls.
+// Replacement for the Qarth framework's DataStreamReader, written from the game's calls.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,11 +20,7 @@ namespace Qarth
 
         public DataStreamReader(byte[] data)
         {
-            string text = Encoding.UTF8.GetString(data ?? new byte[0]);
-            if (text.Length > 0 && text[0] == '\uFEFF')
-            {
-                text = text.Substring(1);
-            }
+            string text = Encoding.UTF8.GetString(data);
             foreach (string rawLine in text.Split('\n'))
             {
                 string line = rawLine.TrimEnd('\r');
@@ -41,7 +37,6 @@ namespace Qarth
                     m_Rows.Add(line.Split('\t'));
                 }
             }
-            m_Header = m_Header ?? new string[0];
         }
 
         public int GetRowCount()

@@ -1,4 +1,4 @@
-// Stand-in replacement for the Qarth framework's EInt, written from the game's calls.
+// Replacement for the Qarth framework's EInt, written from the game's calls.
 namespace Qarth
 {
     /// <summary>An int as the tables store it, converting to and from int.</summary>
@@ -14,11 +14,6 @@ namespace Qarth
         public static implicit operator int(EInt value)
         {
             return value.m_Value;
-        }
-
-        public override string ToString()
-        {
-            return m_Value.ToString();
         }
     }
 }

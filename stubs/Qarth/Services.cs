@@ -1,5 +1,6 @@
 // Plain stand-ins for the services the Qarth framework wraps: ads, billing, analytics, social, audio
-// and remote config. No network or store is reached; each logs what it was asked.
+// and remote config. No network or store is reached; each logs what it was asked, save config, which
+// answers that the app is online.
 using System;
 using SydaTia.Game;
 

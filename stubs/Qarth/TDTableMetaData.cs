@@ -1,4 +1,4 @@
-// Stand-in replacement for the Qarth framework's TDTableMetaData, written from the game's calls.
+// Replacement for the Qarth framework's TDTableMetaData, written from the game's calls.
 using System;
 using System.IO;
 

@@ -140,11 +140,6 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool Tap(Component target)
-        {
-            return Tap(target.gameObject);
-        }
-
         /// <summary>Empties the scene and resets game time; singletons and loaded data start over.</summary>
         public static void Clear()
         {

@@ -302,32 +302,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        private bool m_Enabled = true;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set
-            {
-                if (m_Enabled == value)
-                {
-                    return;
-                }
-                m_Enabled = value;
-                MonoBehaviour b = this as MonoBehaviour;
-                if (b != null && gameObject.activeInHierarchy)
-                {
-                    if (value)
-                    {
-                        b.Activate();
-                    }
-                    else
-                    {
-                        Host.Call(b, "OnDisable");
-                    }
-                }
-            }
-        }
+        public bool enabled = true;
     }
 
     public class MonoBehaviour : Behaviour

@@ -18,7 +18,7 @@ namespace UnityEngine
         }
     }
 
-    public struct Vector3 : IEquatable<Vector3>
+    public struct Vector3
     {
         public float x;
         public float y;
@@ -66,11 +66,6 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b)
         {
             return !(a == b);
-        }
-
-        public bool Equals(Vector3 other)
-        {
-            return this == other;
         }
 
         public override bool Equals(object obj)
