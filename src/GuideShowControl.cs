@@ -35,8 +35,11 @@ namespace SydaTia.Game
         {
             TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.MyGuidePanel);
             // Removing the listener stops later clicks on the same button from closing the guide
-            // again.
-            m_Button.onClick.RemoveListener(ButtonClickCall);
+            // again. A target without a Button has no listener to remove.
+            if (m_Button != null)
+            {
+                m_Button.onClick.RemoveListener(ButtonClickCall);
+            }
         }
 
         private void ButtonClickCall()

@@ -89,7 +89,7 @@ namespace SydaTia.Game
                 return;
             }
             bool isUsing = (int)param[0] == m_id;
-            CheckUseBtnState(isUsing,!isUsing);
+            CheckUseBtnState(isUsing,!isUsing && null != m_data && m_data.unlock);
 
             // Once mower 0 is selected, its lock image and buy button are dropped if the lock
             // image is still showing.

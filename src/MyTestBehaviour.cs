@@ -31,8 +31,11 @@ namespace SydaTia.Game
         public static void BreakBinding()
         {
             Debug.LogError("Breaked");
-            // Needs a prior BindingKeycodeEvent call, because disposable starts unset.
-            disposable.Dispose();
+            // disposable starts unset, so there may be no earlier binding to stop.
+            if (disposable != null)
+            {
+                disposable.Dispose();
+            }
         }
     }
 

@@ -263,7 +263,7 @@ namespace SydaTia.Game
                 Obj.GetComponent<MowerItem>().InitMowerData(i, m_resloader);
             }
             
-            m_GoldText.text = PlayerInfoMgr.playerCoins.ToString();
+            m_GoldText.text = StringHelper.FormatBigMoney(PlayerInfoMgr.playerCoins);
             m_DiamonText.text = DataClassHandler<GameData>.data.GetDiamonNum().ToString();
             m_ShooterBtnText.text = TDLanguageTable.Get("Button_Fill");
 
@@ -735,6 +735,7 @@ namespace SydaTia.Game
                     if (MapBtnTween != null)
                     {
                         MapBtnTween.Kill(false);
+                        MapBtn.gameObject.transform.GetChild(2).localScale = Vector3.one;
                     }
 
                     if (MapBtn.gameObject.transform.GetChild(2).gameObject.activeInHierarchy)
@@ -869,10 +870,11 @@ namespace SydaTia.Game
             m_BoxBtn.gameObject.SetActive(true);
             m_BoxBtn.transform.DOShakeRotation(1.0F, new Vector3(0, 0, 10));
             m_BoxCountText.text = BoxList.Count.ToString();
-            // Four or more boxes start an endless pulse on the counter. It is killed only when the
-            // list empties, and repeated events at this count add further loops.
+            // Four or more boxes start an endless pulse on the counter. It is killed when the list
+            // empties, and a repeated event at this count replaces it.
             if (BoxList.Count >= 4)
             {
+                m_BoxCountImg.transform.DOKill(false);
                 m_BoxCountImg.transform.DOScale(new Vector3(1.2F,1.2F,1),0.5F).SetLoops(-1,LoopType.Yoyo);
             }    
         }

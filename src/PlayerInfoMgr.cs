@@ -372,6 +372,7 @@ namespace SydaTia.Game
                 {
                     BoxCountList.RemoveAt(0);
                     SetDataDirty();
+                    TSingleton<EventSystem>.S.Send(EventID.OnAddBoxCountList);
                     return;
                 }
             }
@@ -754,7 +755,7 @@ namespace SydaTia.Game
 
             if (next.Year != prev.Year)
             {
-                count += (next.Year - prev.Year) * 365;
+                count += (new DateTime(next.Year, 1, 1) - new DateTime(prev.Year, 1, 1)).Days;
             }
             return count;
         }
@@ -1053,12 +1054,13 @@ namespace SydaTia.Game
 
         /// <summary>
         /// Here lv indexes the requirement directly, so the warning compares against the next
-        /// level's requirement. The panel opens only once until SetIsShowWarn clears the flag.
+        /// level's requirement; at topLevel there is none. The panel opens only once until
+        /// SetIsShowWarn clears the flag.
         /// </summary>
         public void AddValue()
         {
             value++;
-            if(!isShowWarn && value >= TDMyAchievementTable.GetData(id).RequirementList[lv])
+            if(!isShowWarn && lv < TDMyAchievementTable.GetData(id).topLevel && value >= TDMyAchievementTable.GetData(id).RequirementList[lv])
             {
 
                 TMonoSingleton<UIMgr>.S.OpenTopPanel(UIID.AchievementWarnPanel, null, id);
@@ -1125,13 +1127,11 @@ namespace SydaTia.Game
             return m_isOnlock;
         }
 
-        /// <summary>
-        /// This does not mark the data dirty.
-        /// </summary>
         public void SetIsOnlock()
         {
             m_isOnlock = 1;
             TSingleton<EventSystem>.S.Send(EventID.SkillOnlock, m_id);
+            SetDataDirty();
         }
 
         /// <summary>

@@ -199,6 +199,7 @@ namespace SydaTia.Game
 
         private void UpdateItemUI(bool adbtn = false, bool black = false, bool cd = false, bool unlock = false)
         {
+            ADBtn.gameObject.SetActive(adbtn);
             m_BlackImg.gameObject.SetActive(black);
             m_UnlockImg.gameObject.SetActive(unlock);
             m_CdBlackImg.gameObject.SetActive(cd);

@@ -37,15 +37,14 @@ namespace SydaTia.Game
             TSingleton<EventSystem>.S.Register(EventID.ShowWeaponId, OnShowWeaponId);
             TSingleton<EventSystem>.S.Register(EventID.AddWatchADCount, OnAddWatchADCount);
 
-            m_UseBtn.onClick.AddListener(() =>  {
-            UseWeapon();
-            });
+            m_UseBtn.onClick.AddListener(UseWeapon);
         }
 
         private void OnDisable()
         {
             TSingleton<EventSystem>.S.UnRegister(EventID.ShowWeaponId, OnShowWeaponId);
             TSingleton<EventSystem>.S.UnRegister(EventID.AddWatchADCount, OnAddWatchADCount);
+            m_UseBtn.onClick.RemoveListener(UseWeapon);
         }
 
         public void InitWeaponData(int id, ResLoader reloader)
@@ -76,7 +75,7 @@ namespace SydaTia.Game
                 case 2:
                     HideOrShowADImgBtn(false,true);
                     m_BuyBtn.onClick.AddListener(OnClickBuy);
-                    m_ADNumText.text = m_tddata.aDNum.ToString();
+                    m_DiamondText.text = m_tddata.aDNum.ToString();
                     break;
                 default:
                     break;

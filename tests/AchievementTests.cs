@@ -37,6 +37,15 @@ namespace SydaTia.Game.Tests
             Assert.True(IsOpen(UIID.AchievementWarnPanel));
             Assert.Equal(4, Data.GetGroundLv());
             Assert.Equal("0", Data.GetCoins().ToString());
+
+            var top = Data.myAchievementData.GetAchLvData(3);
+            top.lv = 5;
+            top.isShowWarn = false;
+            PlayerInfoMgr.AddCoins(new BigInteger(27000));
+            Tap("AchievementWarnPanel/m_CloseBtn");
+            GroundUp();
+            Assert.Equal(5, Data.GetGroundLv());
+            Assert.False(IsOpen(UIID.AchievementWarnPanel));
         }
     }
 }

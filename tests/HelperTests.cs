@@ -39,6 +39,11 @@ namespace SydaTia.Game.Tests
             MyTestBehaviour.BreakBinding();
             Host.PressKey(KeyCode.Alpha2);
             Assert.Equal(1, b);
+            MyTestBehaviour.disposable = null;
+            MyTestBehaviour.ReBinding(KeyCode.Alpha2, _ => b++);
+            Host.PressKey(KeyCode.Alpha2);
+            Assert.Equal(2, b);
+            MyTestBehaviour.BreakBinding();
 
             Run run = () => { }, other = () => { };
             var handler = new MyActionHandler();

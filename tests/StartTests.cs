@@ -1,3 +1,4 @@
+using Qarth;
 using Xunit;
 
 namespace SydaTia.Game.Tests
@@ -18,6 +19,12 @@ namespace SydaTia.Game.Tests
 
             Tap("GamingPanel/m_GuideBtn");
 
+            Assert.False(IsOpen(UIID.MyGuidePanel));
+
+            Restart();
+            Assert.False(IsOpen(UIID.MyGuidePanel));
+            GuideShowControl.S.ShowGuideByButton(Find("GamingPanel/m_GoldText").transform.rectTransform());
+            GuideShowControl.S.EndGuide();
             Assert.False(IsOpen(UIID.MyGuidePanel));
         }
     }

@@ -24,7 +24,7 @@ namespace UnityEngine.Networking
         public string text { get; internal set; }
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private readonly string m_Url;
         private AsyncOperation m_Operation;
@@ -47,6 +47,11 @@ namespace UnityEngine.Networking
         public bool isDone
         {
             get { return m_Operation != null && m_Operation.isDone; }
+        }
+
+        /// <summary>Fetch disposes its client when the reply is read, so nothing is left to release.</summary>
+        public void Dispose()
+        {
         }
 
         public AsyncOperation Send()
