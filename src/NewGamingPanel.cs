@@ -631,7 +631,7 @@ namespace SydaTia.Game
                 IsFlySkill = true;
                 Animator Target = null;
                 // The roll is 0-99, so 0-50 (51 values) picks skill 2 and 51-99 picks skill 1.
-                int localNumber = (int)UnityEngine.Random.Range(0, 100);
+                int localNumber = UnityEngine.Random.Range(0, 100);
                 if (localNumber <= 50)
                 {
                     Target = m_BtnSkill002.GetComponent<Animator>();

@@ -79,8 +79,7 @@ namespace SydaTia.Game
         {
             TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("GetDoubleOfflineReward");
             AdDisplayer.Builder().
-                SetOnAdShowResultCallback(
-                    new AdDisplayer.AdDisplayerBuilder.AdShowResultDelegate(OnAdFinishedEvent)).
+                SetOnAdShowResultCallback(OnAdFinishedEvent).
                 SetForceShow(true).
                 SetPlacementID("OfflineReward").
                 Show("OfflinePanel");

@@ -36,12 +36,12 @@ namespace SydaTia.Game
 
         private void OnEnable()
         {
-            TSingleton<EventSystem>.S.Register<EventID>(EventID.SkillOnlock, OnSkillOnlock);
+            TSingleton<EventSystem>.S.Register(EventID.SkillOnlock, OnSkillOnlock);
         }
 
         private void OnDisable()
         {
-            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.SkillOnlock, OnSkillOnlock);
+            TSingleton<EventSystem>.S.UnRegister(EventID.SkillOnlock, OnSkillOnlock);
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ namespace SydaTia.Game
 		/// </summary>
 		private static void OnAddRow(TDGround memberInstance)
 		{
-			int key = (int)memberInstance.level;
+			int key = memberInstance.level;
 
 			// 剔除重复数据行
 			if (m_DataCache.ContainsKey(key))

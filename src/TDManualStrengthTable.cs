@@ -69,7 +69,7 @@ namespace SydaTia.Game
 		{
 			// Level is the unique key. A later row with the same level is logged and dropped, so
 			// the first one wins.
-			int key = (int)memberInstance.level;
+			int key = memberInstance.level;
 
 			// 剔除重复数据行
 			if (m_DataCache.ContainsKey(key))

@@ -67,7 +67,7 @@ namespace SydaTia.Game
 		{
 			// Id is the unique key. A repeated id is logged and skipped, and the earlier row is
 			// kept.
-			int key = (int)memberInstance.id;
+			int key = memberInstance.id;
 
 			// 剔除重复数据行
 			if (m_DataCache.ContainsKey(key))

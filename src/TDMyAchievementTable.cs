@@ -66,7 +66,7 @@ namespace SydaTia.Game
 		private static void OnAddRow(TDMyAchievement memberInstance)
 		{
 			// Id is the unique key. A repeated id is logged and dropped, so the first row wins.
-			int key = (int)memberInstance.id;
+			int key = memberInstance.id;
 
 			// 剔除重复数据行
 			if (m_DataCache.ContainsKey(key))

@@ -65,7 +65,7 @@ namespace SydaTia.Game
 		private static void OnAddRow(TDValue memberInstance)
 		{
 			// Level is the unique key. A second row with the same level is logged and dropped.
-			int key = (int)memberInstance.level;
+			int key = memberInstance.level;
 
 			// 剔除重复数据行
 			if (m_DataCache.ContainsKey(key))

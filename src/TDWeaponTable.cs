@@ -60,7 +60,7 @@ namespace SydaTia.Game
 		/// </summary>
 		private static void OnAddRow(TDWeapon memberInstance)
 		{
-			int key = (int)memberInstance.id;
+			int key = memberInstance.id;
 
 			// 剔除重复数据行
 			if (m_DataCache.ContainsKey(key))
