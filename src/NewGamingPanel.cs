@@ -384,8 +384,7 @@ namespace SydaTia.Game
                 // Resetting LastSaveTime after the explicit save delays the periodic save in
                 // Skill003DurTimeCheckUI by a second.
                 LastSaveTime = Time.time;
-                int cur = (int)CurSkill003DurTime;
-                DataClassHandler<GameData>.data.SaveSkill003DurTime(cur);
+                DataClassHandler<GameData>.data.SaveSkill003DurTime((int)CurSkill003DurTime);
                 TMonoSingleton<GameCtrl>.S.Skill003(CurSkill003DurTime);
                 DataClassHandler<GameData>.data.AddSkill003TapTimes();
                 m_BtnSkill003.gameObject.SetActive(false);
@@ -414,8 +413,7 @@ namespace SydaTia.Game
                             CurSkill003DurTime = Math.Min(CurSkill003DurTime, MaxSkill002DurTime);
 
                             LastSaveTime = Time.time;
-                            int cur = (int) CurSkill003DurTime;
-                            DataClassHandler<GameData>.data.SaveSkill003DurTime(cur);
+                            DataClassHandler<GameData>.data.SaveSkill003DurTime((int)CurSkill003DurTime);
                             TMonoSingleton<GameCtrl>.S.Skill003(CurSkill003DurTime);
                             Skill003Dur.fillAmount = CurSkill003DurTime / MaxSkill002DurTime;
                         }
@@ -545,8 +543,7 @@ namespace SydaTia.Game
             if (Time.time - LastSaveTime >1.0f && CurSkill003DurTime > 0 &&
                 !Skill003UIPanel)
             {
-                int cur = (int) CurSkill003DurTime;
-                DataClassHandler<GameData>.data.SaveSkill003DurTime(cur);
+                DataClassHandler<GameData>.data.SaveSkill003DurTime((int)CurSkill003DurTime);
                 LastSaveTime = Time.time;
             }
 
@@ -708,10 +705,9 @@ namespace SydaTia.Game
                 // cost of 1000 gives 1000 * 12 / 10 = 1200. Multiplying before dividing keeps
                 // small costs from truncating to the plain cost.
                 BigInteger CoinCount = new BigInteger(CoinNum) * new BigInteger(12) / new BigInteger(10);
-                BigInteger cost = CoinCount;
                 // Strictly greater: with coins exactly equal to the threshold the pulse is not
                 // started, while the test below still leaves the button white.
-                if (PlayerInfoMgr.playerCoins > cost)
+                if (PlayerInfoMgr.playerCoins > CoinCount)
                 {
                     // Child 2 is the pulsing hint; if it is already visible a tween is running,
                     // and returning here avoids stacking a second looping scale tween. The early

@@ -159,7 +159,7 @@ namespace SydaTia.Game
             m_FirstFreeADSkill = 0;
             m_PlayerLevel = 1;
             m_TotalWatchADCount = 0;
-            m_FirstLandingDay = DateTime.Today.Day;;
+            m_FirstLandingDay = DateTime.Today.Day;
             m_IsNextDayReward = 0;
             skinData = new SkinData();
             skinData.InitSkinData();

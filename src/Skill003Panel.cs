@@ -74,8 +74,7 @@ namespace SydaTia.Game
                         CurSkill003DurTime = Math.Min(CurSkill003DurTime, MaxSkill003DurTime);
                         LastSaveTime = Time.time;
                         // Saved as whole seconds, so 179.6 s is stored as 179.
-                        int waiteSaveTime = (int)CurSkill003DurTime;
-                        DataClassHandler<GameData>.data.SaveSkill003DurTime(waiteSaveTime);
+                        DataClassHandler<GameData>.data.SaveSkill003DurTime((int)CurSkill003DurTime);
                         m_Skill003Fill.fillAmount = CurSkill003DurTime / MaxSkill003DurTime;
 
                         TMonoSingleton<GameCtrl>.S.Skill003(CurSkill003DurTime, false);
@@ -91,8 +90,7 @@ namespace SydaTia.Game
             //每隔1秒储存一次技能持续时间
             if (Time.time - LastSaveTime > 1f && CurSkill003DurTime > 0f)
             {
-                int waiteSaveTime = (int)CurSkill003DurTime;
-                DataClassHandler<GameData>.data.SaveSkill003DurTime(waiteSaveTime);
+                DataClassHandler<GameData>.data.SaveSkill003DurTime((int)CurSkill003DurTime);
                 LastSaveTime = Time.time;
             }
 
