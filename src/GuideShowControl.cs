@@ -17,15 +17,15 @@ namespace SydaTia.Game
             base.OnSingletonInit();
         }
 
-        public void ShowGuideByButton(RectTransform m_RealButton, int first = 9999)
+        public void ShowGuideByButton(RectTransform realButton, int first = 9999)
         {
-            TMonoSingleton<UIMgr>.S.OpenTopPanel(UIID.MyGuidePanel, null, m_RealButton.rectTransform(), first);
+            TMonoSingleton<UIMgr>.S.OpenTopPanel(UIID.MyGuidePanel, null, realButton.rectTransform(), first);
 
             // The click-to-close listener is added only when the target has a Button. Otherwise
             // EndGuide has to be called directly.
-            if (m_RealButton.GetComponent<Button>())
+            if (realButton.GetComponent<Button>())
             {
-                m_Button = m_RealButton.GetComponent<Button>();
+                m_Button = realButton.GetComponent<Button>();
                 m_Button.onClick.AddListener(ButtonClickCall);
             }
             Debug.Log("调用引导面板");

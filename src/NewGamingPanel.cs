@@ -63,7 +63,7 @@ namespace SydaTia.Game
         private float LastSaveTime;
 
         private float AddEveryDurTime = 180; //每次观看广告多添加180s
-        private float MaxSkill002DurTime = 1800.0f; //最大30分钟效果
+        private float MaxSkill003DurTime = 1800.0f; //最大30分钟效果
 
         private float LastShowShooterPanleTime;
 
@@ -379,7 +379,7 @@ namespace SydaTia.Game
                 // Each grant adds AddEveryDurTime (180 s) and clamps to the 1800 s cap, so ten
                 // grants reach the cap and further grants only refill to it.
                 CurSkill003DurTime += AddEveryDurTime;
-                CurSkill003DurTime = Math.Min(CurSkill003DurTime, MaxSkill002DurTime);
+                CurSkill003DurTime = Math.Min(CurSkill003DurTime, MaxSkill003DurTime);
 
                 // Resetting LastSaveTime after the explicit save delays the periodic save in
                 // Skill003DurTimeCheckUI by a second.
@@ -410,12 +410,12 @@ namespace SydaTia.Game
                             DataClassHandler<GameData>.data.AddTotalWatchADCount();
                             Skill002TimesShow.gameObject.SetActive(true);
                             CurSkill003DurTime += AddEveryDurTime;
-                            CurSkill003DurTime = Math.Min(CurSkill003DurTime, MaxSkill002DurTime);
+                            CurSkill003DurTime = Math.Min(CurSkill003DurTime, MaxSkill003DurTime);
 
                             LastSaveTime = Time.time;
                             DataClassHandler<GameData>.data.SaveSkill003DurTime((int)CurSkill003DurTime);
                             TMonoSingleton<GameCtrl>.S.Skill003(CurSkill003DurTime);
-                            Skill003Dur.fillAmount = CurSkill003DurTime / MaxSkill002DurTime;
+                            Skill003Dur.fillAmount = CurSkill003DurTime / MaxSkill003DurTime;
                         }
                     }).SetRewardID("Reward0").SetPlacementID("SkillReward").Show("SkillReward:" + TDSkillTable.GetData(2).skillName);
             }
@@ -560,7 +560,7 @@ namespace SydaTia.Game
                 }
                 
                 // The bar is filled against the 1800 s cap, so 900 s remaining shows half full.
-                Skill003Dur.fillAmount = CurSkill003DurTime / MaxSkill002DurTime;
+                Skill003Dur.fillAmount = CurSkill003DurTime / MaxSkill003DurTime;
                 CurSkill003DurTime -= Time.deltaTime;
                 // Clamped to 0 so the saved value and the bar never go negative, then the panel
                 // switches back to the idle Skill003A state and shows the button again.
@@ -586,19 +586,19 @@ namespace SydaTia.Game
                     double Min = Math.Floor(CurSkill003DurTime / 60);
                     int Second = (int) (CurSkill003DurTime - 60 * Min);
 
-                    string s1 = null;
+                    string minutesPad = null;
                     if (Min < 10)
                     {
-                        s1 = "0";
+                        minutesPad = "0";
                     }
 
-                    string s2 = null;
+                    string secondsPad = null;
                     if (Second < 10)
                     {
-                        s2 = "0";
+                        secondsPad = "0";
                     }
 
-                    Skill002TimesShow.text = s1 + Convert.ToString(Min) + ":" + s2 + Convert.ToString(Second);
+                    Skill002TimesShow.text = minutesPad + Convert.ToString(Min) + ":" + secondsPad + Convert.ToString(Second);
                 }
             }
 

@@ -107,20 +107,20 @@ namespace SydaTia.Game
                 {
                     // Builds mm:ss by hand, e.g. 605.4 s gives 10 minutes and 5 seconds, shown as
                     // "10:05".
-                    double minutes_double = Math.Floor(CurSkill003DurTime / 60f);
-                    int seconds_int = (int)(CurSkill003DurTime - 60d * minutes_double);
-                    string minutes_hua = null;
-                    if (minutes_double < 10)
+                    double minutes = Math.Floor(CurSkill003DurTime / 60f);
+                    int seconds = (int)(CurSkill003DurTime - 60d * minutes);
+                    string minutesPad = null;
+                    if (minutes < 10)
                     {
-                        minutes_hua = "0";
+                        minutesPad = "0";
                     }
 
-                    string scond_hua = null;
-                    if (seconds_int < 10)
+                    string secondsPad = null;
+                    if (seconds < 10)
                     {
-                        scond_hua = "0";
+                        secondsPad = "0";
                     }
-                    m_Skill003TimesText.text = minutes_hua + Convert.ToString(minutes_double) + ":" + scond_hua + Convert.ToString(seconds_int);
+                    m_Skill003TimesText.text = minutesPad + Convert.ToString(minutes) + ":" + secondsPad + Convert.ToString(seconds);
                 }
             }
 

@@ -44,15 +44,15 @@ namespace SydaTia.Game
             OnClickBuy(TDPurchaseTable.GetData("p4"));
         }
 
-        private void OnClickBuy(TDPurchase m_Data)
+        private void OnClickBuy(TDPurchase data)
         {
 
             // An id missing from the table makes the click do nothing.
-            if (m_Data == null)
+            if (data == null)
             {
                 return;
             }
-            PurchaseMgr.S.DoPurchase(m_Data);
+            PurchaseMgr.S.DoPurchase(data);
         }
     }
 }
